@@ -17,7 +17,7 @@ namespace HDDLed7___CSharp.Tests
         [Test]
         public void StrFunctionTakesItsPartsAndThrowsOutOfRange()
         {
-            Assert.AreEqual("\\\\.\\E:", "\\\\.\\" + strFunction.left("E:\\", 2));
+            Assert.AreEqual("E:", strFunction.left("E:\\", 2));
             Assert.AreEqual("ng", strFunction.right("string", 2));
             Assert.AreEqual("tri", strFunction.mid("string", 1, 3));
             Assert.AreEqual("ring", strFunction.mid("string", 2));
