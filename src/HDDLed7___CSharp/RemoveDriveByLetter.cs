@@ -12,10 +12,10 @@ namespace HDDLed7___CSharp
         public class GUID
         {
             #region Definitions for support the class GUID
-            private string GUID_DEVINTERFACE_DISK;
+            private Guid GUID_DEVINTERFACE_DISK;
             public GUID(string GUID_DEVINTERFACE_DISK)
             {
-                this.GUID_DEVINTERFACE_DISK = GUID_DEVINTERFACE_DISK;
+                this.GUID_DEVINTERFACE_DISK = new Guid(GUID_DEVINTERFACE_DISK);
             }
             #endregion
         }
@@ -31,8 +31,10 @@ namespace HDDLed7___CSharp
         }
         
         /// <summary>
-        /// DevicePath is marshalled inline as a fixed block of 256 characters.
+        /// DevicePath is marshalled inline as a fixed block of 256 characters, of the same width
+        /// as the SetupDiGetDeviceInterfaceDetail that CharSet.Auto picks.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         public struct PSP_DEVICE_INTERFACE_DETAIL_DATA
         {
             public int cbSize;
@@ -158,6 +160,9 @@ namespace HDDLed7___CSharp
 
         [ DllImport("KERNEL32")]
         internal static extern UInt32 QueryDosDevice(string lpDeviceName, System.Text.StringBuilder lpTargetPath, UInt32 ucchMax);
+
+        [ DllImport("KERNEL32", SetLastError=true )]
+        internal static extern bool CloseHandle(IntPtr hObject);
         #endregion
 
         #region PnP API DLL functions
@@ -184,7 +189,7 @@ namespace HDDLed7___CSharp
         internal static extern bool SetupDiEnumDeviceInterfaces(
             IntPtr deviceInfoSet, 
             IntPtr deviceInfoData, 
-            ref GUID interfaceClassGuid, 
+            GUID interfaceClassGuid, 
             int memberIndex, 
             ref SP_DEVICE_INTERFACE_DATA deviceInterfaceData
             );
@@ -196,7 +201,7 @@ namespace HDDLed7___CSharp
             ref PSP_DEVICE_INTERFACE_DETAIL_DATA deviceInterfaceDetailData,
             uint deviceInterfaceDetailDataSize,
             ref uint requiredSize,
-            ref SP_DEVINFO_DATA deviceInfoData
+            [In, Out] SP_DEVINFO_DATA deviceInfoData
             );
         #endregion
 
@@ -247,18 +252,18 @@ namespace HDDLed7___CSharp
                 ptrDevNumber, intPtr,
                 out iDNSize,
                 IntPtr.Zero);
+            CloseHandle(hDrive);
 
             if (result1)
             {
                 sdNumber = (STORAGE_DEVICE_NUMBER) Marshal.PtrToStructure(ptrDevNumber, typeof(STORAGE_DEVICE_NUMBER));
                 nDisk = sdNumber.DeviceNumber;                
             }
+            Marshal.FreeHGlobal(ptrDevNumber);
             
             // nDisk stays -1 only when the request above failed.
             if (nDisk == -1)
                 return (1);
-
-            Marshal.FreeHGlobal(ptrDevNumber);
             #endregion
 
 
@@ -298,26 +303,28 @@ namespace HDDLed7___CSharp
             {
                 // loopCounter is the member index, and a false result ends the walk once every
                 // interface has been visited.
-                fRes = SetupDiEnumDeviceInterfaces(hInt, IntPtr.Zero, ref guid, loopCounter, ref interfaceData);
+                fRes = SetupDiEnumDeviceInterfaces(hInt, IntPtr.Zero, guid, loopCounter, ref interfaceData);
                 if (!fRes)
                     break;
                 
                 SP_DEVINFO_DATA structData = new SP_DEVINFO_DATA();
                 PSP_DEVICE_INTERFACE_DETAIL_DATA detailData = new PSP_DEVICE_INTERFACE_DETAIL_DATA();
-                detailData.cbSize = Marshal.SizeOf(detailData);
+                // cbSize is the size of the native header with one character of DevicePath, not of
+                // the whole buffer: 6 for the wide form in a 32-bit process, 8 in a 64-bit one.
+                detailData.cbSize = IntPtr.Size == 8 ? 8 : 4 + Marshal.SystemDefaultCharSize;
                 structData.cbSize = Marshal.SizeOf(structData);
                 uint RequiredSize = 0;
 
                 // This first call passes a buffer size of 0 and is expected to fail; it is made
                 // only so that RequiredSize gets filled in.
-                SetupDiGetDeviceInterfaceDetail(hInt, ref interfaceData, ref detailData, 0, ref RequiredSize, ref structData);
+                SetupDiGetDeviceInterfaceDetail(hInt, ref interfaceData, ref detailData, 0, ref RequiredSize, structData);
 
                 if (RequiredSize != 0)
                 {
-                    detailData.cbSize = Marshal.SizeOf(detailData);
+                    detailData.cbSize = IntPtr.Size == 8 ? 8 : 4 + Marshal.SystemDefaultCharSize;
                     structData.cbSize = Marshal.SizeOf(structData);
 
-                    fRes = SetupDiGetDeviceInterfaceDetail(hInt, ref interfaceData, ref detailData, 0, ref RequiredSize, ref structData);
+                    fRes = SetupDiGetDeviceInterfaceDetail(hInt, ref interfaceData, ref detailData, (uint)Marshal.SizeOf(detailData), ref RequiredSize, structData);
                     if (fRes) // proof for it is a disk
                     {
                         // Each disk interface path is opened and asked for its device number,
@@ -344,27 +351,29 @@ namespace HDDLed7___CSharp
                                 ptrDevNumber, Marshal.SizeOf(sdNumber), // 12
                                 out iDNSize,
                                 IntPtr.Zero);
+                            CloseHandle(hDevice);
 
                             if (result)
                             {
                                 sdNumber = (STORAGE_DEVICE_NUMBER)Marshal.PtrToStructure(ptrDevNumber, typeof(STORAGE_DEVICE_NUMBER));
                             
                                 // Equal device numbers mean this disk interface holds the volume
-                                // from step 1, so the device info list is released and the search
-                                // stops.
+                                // from step 1, so the search stops.
                                 if (nDisk == sdNumber.DeviceNumber)
                                 {
-                                    SetupDiDestroyDeviceInfoList(hInt);
+                                    Marshal.FreeHGlobal(ptrDevNumber);
                                     int ulInstID = structData.devInst;
                                     break;
                                 }
                             }
+                            Marshal.FreeHGlobal(ptrDevNumber);
                         }
                     }
                 }
                 // Advanced on every pass, matched or not, so each interface is visited once.
                 loopCounter++;
             }
+            SetupDiDestroyDeviceInfoList(hInt);
             return 0;
             #endregion 
         }
