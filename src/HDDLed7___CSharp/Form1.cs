@@ -204,7 +204,9 @@ namespace HDDLed7___CSharp
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             // ExtractAssociatedIcon throws FileNotFoundException if the icon file
-                            // is missing.
+                            // is missing. The icon the last scan gave the light is released first;
+                            // a light's first scan finds none.
+                            this.NotifyIcon1.Icon?.Dispose();
                             this.NotifyIcon1.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon1.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon1.Visible = true;
@@ -223,6 +225,7 @@ namespace HDDLed7___CSharp
                                 this.driveRF[this.numDrives] = 2;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
+                            this.NotifyIcon2.Icon?.Dispose();
                             this.NotifyIcon2.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon2.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon2.Visible = true;
@@ -241,6 +244,7 @@ namespace HDDLed7___CSharp
                                 this.driveRF[this.numDrives] = 2;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
+                            this.NotifyIcon3.Icon?.Dispose();
                             this.NotifyIcon3.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon3.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon3.Visible = true;
@@ -259,6 +263,7 @@ namespace HDDLed7___CSharp
                                 this.driveRF[this.numDrives] = 2;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
+                            this.NotifyIcon4.Icon?.Dispose();
                             this.NotifyIcon4.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon4.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon4.Visible = true;
@@ -277,6 +282,7 @@ namespace HDDLed7___CSharp
                                 this.driveRF[this.numDrives] = 2;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
+                            this.NotifyIcon5.Icon?.Dispose();
                             this.NotifyIcon5.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon5.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon5.Visible = true;
@@ -295,6 +301,7 @@ namespace HDDLed7___CSharp
                                 this.driveRF[this.numDrives] = 2;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
+                            this.NotifyIcon6.Icon?.Dispose();
                             this.NotifyIcon6.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon6.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon6.Visible = true;
@@ -313,6 +320,7 @@ namespace HDDLed7___CSharp
                                 this.driveRF[this.numDrives] = 2;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
+                            this.NotifyIcon7.Icon?.Dispose();
                             this.NotifyIcon7.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon7.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon7.Visible = true;
@@ -331,6 +339,7 @@ namespace HDDLed7___CSharp
                                 this.driveRF[this.numDrives] = 2;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
+                            this.NotifyIcon8.Icon?.Dispose();
                             this.NotifyIcon8.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
                             this.NotifyIcon8.Text = info.Name + " - DLT\r\nRight Click: Options\r\nLeft Click: Explore Disk";
                             this.NotifyIcon8.Visible = true;
@@ -537,7 +546,8 @@ namespace HDDLed7___CSharp
                         drvIconName = ".\\Icons\\blue-off-" + MyInstanceName + ".ico";
                     }
 
-                // Each call loads a fresh Icon from disk.
+                // Each call loads a fresh Icon from disk and releases the one it replaces.
+                nfyIcon.Icon.Dispose();
                 nfyIcon.Icon = Icon.ExtractAssociatedIcon(drvIconName);
             }
             catch (InvalidOperationException)
@@ -566,7 +576,7 @@ namespace HDDLed7___CSharp
             string environmentVariable = Environment.GetEnvironmentVariable(path);
             fileName = environmentVariable + @"\explorer.exe";
             string driveName = driveLtr[nfyNumber];
-            Process.Start(fileName, driveName);
+            Process.Start(fileName, driveName)?.Dispose();
         }
 
         /// <summary>
