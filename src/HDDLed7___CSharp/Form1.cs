@@ -192,7 +192,7 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter1.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 // The path is relative to the working directory, e.g.
                                 // ".\Icons\green-off-C.ico". Green marks a fixed drive and blue a
                                 // removable one, and each letter has an "on" and an "off" file.
@@ -200,7 +200,7 @@ namespace HDDLed7___CSharp
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             // ExtractAssociatedIcon throws FileNotFoundException if the icon file
@@ -217,12 +217,12 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter2.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             this.NotifyIcon2.Icon?.Dispose();
@@ -236,12 +236,12 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter3.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             this.NotifyIcon3.Icon?.Dispose();
@@ -255,12 +255,12 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter4.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             this.NotifyIcon4.Icon?.Dispose();
@@ -274,12 +274,12 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter5.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             this.NotifyIcon5.Icon?.Dispose();
@@ -293,12 +293,12 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter6.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             this.NotifyIcon6.Icon?.Dispose();
@@ -312,12 +312,12 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter7.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             this.NotifyIcon7.Icon?.Dispose();
@@ -331,12 +331,12 @@ namespace HDDLed7___CSharp
                             this.PerformanceCounter8.InstanceName = str2;
                             if (info.DriveType == DriveType.Fixed)
                             {
-                                this.driveRF[this.numDrives] = 3;
+                                this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
                             }
                             else
                             {
-                                this.driveRF[this.numDrives] = 2;
+                                this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
                                 this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
                             }
                             this.NotifyIcon8.Icon?.Dispose();
@@ -595,7 +595,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[1] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
@@ -618,7 +618,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[2] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
@@ -641,7 +641,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[3] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
@@ -664,7 +664,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[4] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
@@ -687,7 +687,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[5] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
@@ -710,7 +710,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[6] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
@@ -733,7 +733,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[7] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
@@ -756,7 +756,7 @@ namespace HDDLed7___CSharp
 
                 case MouseButtons.Right:
                     DriveToBeEjected = driveLtr[nfyNumber];
-                    if (driveRF[8] == FIXED_DRIVE)
+                    if (driveRF[nfyNumber] == FIXED_DRIVE)
                     {
                         ejectMediaToolStripMenuItem.Enabled = false;
                     }
