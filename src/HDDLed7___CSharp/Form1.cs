@@ -159,10 +159,9 @@ namespace HDDLed7___CSharp
             // numDrives is the slot number of the drive being placed, so after the loop it equals
             // the number of qualifying drives found.
             this.numDrives = 0;
-            int num2 = 8;
             // Copying the blank slot 0 over slots 1..8 makes any slot not refilled below read as
             // not ready.
-            for (int i = 1; i <= num2; i++)
+            for (int i = 1; i <= 8; i++)
             {
                 this.driveReady[i] = this.driveReady[0];
                 this.driveLtr[i] = this.driveLtr[0];
@@ -179,7 +178,7 @@ namespace HDDLed7___CSharp
                           && (info.DriveType == DriveType.Fixed)) || ((this.osVersion != "NT 5.1") && ((info.DriveType == DriveType.Fixed) ||
                                                                                                         (info.DriveType == DriveType.Removable))))))
                 {
-                    this.numDrives = (Int16)(this.numDrives + 1);
+                    this.numDrives++;
                     // For "C:\", str is "C", used in the icon file name, and str2 is "C:", the
                     // LogicalDisk counter instance name.
                     str = info.Name.Substring(0, 1);
@@ -499,7 +498,7 @@ namespace HDDLed7___CSharp
             // about every 2.1 s.
             if (refreshCount < 20)
             {
-                refreshCount = (Int16)(refreshCount + 1);
+                refreshCount++;
                 return;
             }
             refreshCount = 0;
@@ -571,10 +570,7 @@ namespace HDDLed7___CSharp
         /// </summary>
         private void genNotifyMouseClick(int nfyNumber)
         {
-            string path = "windir";
-            string fileName;
-            string environmentVariable = Environment.GetEnvironmentVariable(path);
-            fileName = environmentVariable + @"\explorer.exe";
+            string fileName = Environment.GetEnvironmentVariable("windir") + @"\explorer.exe";
             string driveName = driveLtr[nfyNumber];
             Process.Start(fileName, driveName)?.Dispose();
         }
@@ -920,7 +916,7 @@ namespace HDDLed7___CSharp
             this.Label1.Name = "Label1";
             this.Label1.Size = new System.Drawing.Size(273, 99);
             this.Label1.TabIndex = 6;
-            this.Label1.Text = ((string)(resources.GetString("Label1.Text")));
+            this.Label1.Text = resources.GetString("Label1.Text");
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(300, 180);
