@@ -154,8 +154,8 @@ namespace HDDLed7___CSharp
         /// </summary>
         public void RefreshDrives()
         {
-            string str = "";
-            string str2 = "";
+            string driveLetter = "";
+            string instanceName = "";
             // numDrives is the slot number of the drive being placed, so after the loop it equals
             // the number of qualifying drives found.
             this.numDrives = 0;
@@ -179,28 +179,28 @@ namespace HDDLed7___CSharp
                                                                                                         (info.DriveType == DriveType.Removable))))))
                 {
                     this.numDrives++;
-                    // For "C:\", str is "C", used in the icon file name, and str2 is "C:", the
-                    // LogicalDisk counter instance name.
-                    str = info.Name.Substring(0, 1);
-                    str2 = info.Name.Substring(0, 2);
+                    // For "C:\", driveLetter is "C", used in the icon file name, and instanceName is
+                    // "C:", the LogicalDisk counter instance name.
+                    driveLetter = info.Name.Substring(0, 1);
+                    instanceName = info.Name.Substring(0, 2);
                     switch (this.numDrives)
                     {
                         case 1:
                             // Each case repeats the same steps for its own counter and light; only
                             // the numeral in the member names differs.
-                            this.PerformanceCounter1.InstanceName = str2;
+                            this.PerformanceCounter1.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
                                 // The path is relative to the working directory, e.g.
                                 // ".\Icons\green-off-C.ico". Green marks a fixed drive and blue a
                                 // removable one, and each letter has an "on" and an "off" file.
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             // ExtractAssociatedIcon throws FileNotFoundException if the icon file
                             // is missing. The icon the last scan gave the light is released first;
@@ -213,16 +213,16 @@ namespace HDDLed7___CSharp
                             this.driveReady[this.numDrives] = true;
                             break;
                         case 2:
-                            this.PerformanceCounter2.InstanceName = str2;
+                            this.PerformanceCounter2.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             this.NotifyIcon2.Icon?.Dispose();
                             this.NotifyIcon2.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
@@ -232,16 +232,16 @@ namespace HDDLed7___CSharp
                             this.driveReady[this.numDrives] = true;
                             break;
                         case 3:
-                            this.PerformanceCounter3.InstanceName = str2;
+                            this.PerformanceCounter3.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             this.NotifyIcon3.Icon?.Dispose();
                             this.NotifyIcon3.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
@@ -251,16 +251,16 @@ namespace HDDLed7___CSharp
                             this.driveReady[this.numDrives] = true;
                             break;
                         case 4:
-                            this.PerformanceCounter4.InstanceName = str2;
+                            this.PerformanceCounter4.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             this.NotifyIcon4.Icon?.Dispose();
                             this.NotifyIcon4.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
@@ -270,16 +270,16 @@ namespace HDDLed7___CSharp
                             this.driveReady[this.numDrives] = true;
                             break;
                         case 5:
-                            this.PerformanceCounter5.InstanceName = str2;
+                            this.PerformanceCounter5.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             this.NotifyIcon5.Icon?.Dispose();
                             this.NotifyIcon5.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
@@ -289,16 +289,16 @@ namespace HDDLed7___CSharp
                             this.driveReady[this.numDrives] = true;
                             break;
                         case 6:
-                            this.PerformanceCounter6.InstanceName = str2;
+                            this.PerformanceCounter6.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             this.NotifyIcon6.Icon?.Dispose();
                             this.NotifyIcon6.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
@@ -308,16 +308,16 @@ namespace HDDLed7___CSharp
                             this.driveReady[this.numDrives] = true;
                             break;
                         case 7:
-                            this.PerformanceCounter7.InstanceName = str2;
+                            this.PerformanceCounter7.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             this.NotifyIcon7.Icon?.Dispose();
                             this.NotifyIcon7.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
@@ -327,16 +327,16 @@ namespace HDDLed7___CSharp
                             this.driveReady[this.numDrives] = true;
                             break;
                         case 8:
-                            this.PerformanceCounter8.InstanceName = str2;
+                            this.PerformanceCounter8.InstanceName = instanceName;
                             if (info.DriveType == DriveType.Fixed)
                             {
                                 this.driveRF[this.numDrives] = FIXED_DRIVE;
-                                this.drvIconName = ".\\Icons\\green-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                             }
                             else
                             {
                                 this.driveRF[this.numDrives] = REMOVABLE_DRIVE;
-                                this.drvIconName = ".\\Icons\\blue-off-" + str + ".ico";
+                                this.drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                             }
                             this.NotifyIcon8.Icon?.Dispose();
                             this.NotifyIcon8.Icon = Icon.ExtractAssociatedIcon(this.drvIconName);
@@ -510,39 +510,39 @@ namespace HDDLed7___CSharp
 
         /// <summary>
         /// Shows the "on" icon when the counter reports any bytes since the last sample and "off"
-        /// otherwise. DriveRdy selects the slot whose driveRF picks green or blue.
+        /// otherwise. driveNumber selects the slot whose driveRF picks green or blue.
         /// </summary>
-        private void checkCounter(int DriveRdy)
+        private void checkCounter(int driveNumber)
         {
-            string MyInstanceName = "";
+            string driveLetter = "";
             float limit = 0;
             try
             {
                 // The instance name has the form "C:", so its first character is the drive letter
                 // used in the icon file name.
-                MyInstanceName = pCounter.InstanceName.Substring(0, 1);
+                driveLetter = pCounter.InstanceName.Substring(0, 1);
 
                 // With limit 0, any nonzero Disk Bytes/sec counts as activity. The first NextValue
                 // on a rate counter returns 0, so a light starts out off.
                 if (pCounter.NextValue() > limit)
                 {
-                    if (driveRF[DriveRdy] == FIXED_DRIVE)
+                    if (driveRF[driveNumber] == FIXED_DRIVE)
                     {
-                        drvIconName = ".\\Icons\\green-on-" + MyInstanceName + ".ico";
+                        drvIconName = ".\\Icons\\green-on-" + driveLetter + ".ico";
                     }
                     else
                     {
-                        drvIconName = ".\\Icons\\blue-on-" + MyInstanceName + ".ico";
+                        drvIconName = ".\\Icons\\blue-on-" + driveLetter + ".ico";
                     }
                 }
                 else
-                    if (driveRF[DriveRdy] == FIXED_DRIVE)
+                    if (driveRF[driveNumber] == FIXED_DRIVE)
                     {
-                        drvIconName = ".\\Icons\\green-off-" + MyInstanceName + ".ico";
+                        drvIconName = ".\\Icons\\green-off-" + driveLetter + ".ico";
                     }
                     else
                     {
-                        drvIconName = ".\\Icons\\blue-off-" + MyInstanceName + ".ico";
+                        drvIconName = ".\\Icons\\blue-off-" + driveLetter + ".ico";
                     }
 
                 // Each call loads a fresh Icon from disk and releases the one it replaces.
@@ -554,7 +554,7 @@ namespace HDDLed7___CSharp
                 // The counter throws InvalidOperationException when its instance or category
                 // cannot be read, as when a drive goes away. This path hides the current light and
                 // blanks slot numDrives, the highest slot of the last scan, which need not be
-                // DriveRdy. It then rescans.
+                // driveNumber. It then rescans.
                 nfyIcon.Visible = false;
                 nfyIcon.Icon.Dispose();
                 driveReady[numDrives] = driveReady[0];
