@@ -12,10 +12,10 @@ namespace HDDLed7___CSharp
         public class GUID
         {
             #region Definitions for support the class GUID
-            private Guid GUID_DEVINTERFACE_DISK;
-            public GUID(string GUID_DEVINTERFACE_DISK)
+            private Guid guid;
+            public GUID(string guid)
             {
-                this.GUID_DEVINTERFACE_DISK = new Guid(GUID_DEVINTERFACE_DISK);
+                this.guid = new Guid(guid);
             }
             #endregion
         }
@@ -240,8 +240,8 @@ namespace HDDLed7___CSharp
             STORAGE_DEVICE_NUMBER sdNumber = new STORAGE_DEVICE_NUMBER();
             iDNSize = 0;
 
-            int intPtr = Marshal.SizeOf(sdNumber);
-            IntPtr ptrDevNumber = Marshal.AllocHGlobal(intPtr);
+            int sdNumberSize = Marshal.SizeOf(sdNumber);
+            IntPtr ptrDevNumber = Marshal.AllocHGlobal(sdNumberSize);
 
 
             // The output buffer holds a STORAGE_DEVICE_NUMBER, which is three 32-bit fields, 12
@@ -249,7 +249,7 @@ namespace HDDLed7___CSharp
             bool result1 = DeviceIoControl(hDrive,
                 IOCTL_STORAGE_GET_DEVICE_NUMBER,
                 IntPtr.Zero, 0,
-                ptrDevNumber, intPtr,
+                ptrDevNumber, sdNumberSize,
                 out iDNSize,
                 IntPtr.Zero);
             CloseHandle(hDrive);
@@ -272,12 +272,11 @@ namespace HDDLed7___CSharp
             System.Text.StringBuilder sb = new System.Text.StringBuilder(260);
             QueryDosDevice(DevPath, sb, 260);
 
-            string ustrTemp="";
-            ustrTemp = Convert.ToString(sb) ;
+            string targetPath = Convert.ToString(sb);
 
             // QueryDosDevice maps "E:" to its device path, and floppy paths begin with the 14
             // characters "\Device\Floppy".
-            if (LocalUtilities.strFunction.left(ustrTemp, 14) == "\\Device\\Floppy")
+            if (LocalUtilities.strFunction.left(targetPath, 14) == "\\Device\\Floppy")
                 return (1);
 
 
@@ -341,8 +340,8 @@ namespace HDDLed7___CSharp
                             iSize = 0;
                             iDNSize = 0;
 
-                            intPtr = Marshal.SizeOf(sdNumber);
-                            ptrDevNumber = Marshal.AllocHGlobal(intPtr);
+                            sdNumberSize = Marshal.SizeOf(sdNumber);
+                            ptrDevNumber = Marshal.AllocHGlobal(sdNumberSize);
                             Marshal.StructureToPtr(sdNumber, ptrDevNumber, false);
 
                             bool result = DeviceIoControl(hDevice,
