@@ -22,12 +22,12 @@ namespace LocalUtilities
             return text.Substring(text.Length - length, length);
         }
 
-        // Takes the middle n number of characters out of the parsed string, starting at (start) and taking (end) characters
-        // --- Use: mid("string", start, ending);
-        public static string mid(string text, int start, int end)
+        // Takes the middle n number of characters out of the parsed string, starting at (start) and taking (length) characters
+        // --- Use: mid("string", start, length);
+        public static string mid(string text, int start, int length)
         {
             // The third argument is a count, so mid("string", 1, 3) gives "tri".
-            return text.Substring(start, end);
+            return text.Substring(start, length);
         }
 
         // Takes the middle n number of characters out of the parsed string, starting at (start) to the very end of the parsed string
